@@ -1,0 +1,286 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class CharaSelectMain : MonoBehaviour
+{
+	public GameObject CharaselPrefab;
+
+    public GameObject ChGrpGo;
+
+    /// <summary>
+    /// Holds one grid cell per character, indexed by character id. Its 32 entries match the length
+    /// of HaveChara.
+    /// </summary>
+    private GameObject[] CharaManArr;
+
+    public Animator BtnOKAnm;
+
+    public Sprite[] CharaSprites;
+
+    public Sprite[] CharaBGSprites;
+
+    public GameObject SelectCursor;
+
+	private FadeController FdCtr;
+
+	/// <summary>
+	/// The step values are 0 for the first frame, 1 for interactive, 10 while waiting for the OK
+	/// press to finish, 11 to start leaving the scene, and 12 once leaving has begun.
+	/// </summary>
+	private int CharaSelectMainStep;
+
+	private int SelectCharaId;
+
+	private float swipeSpeed;
+
+    public virtual void Awake()
+    {
+        UserInput.Initialize();
+        this.CharaSelectMainStep = 0;
+        this.SelectCharaId = 0;
+        this.swipeSpeed = 0;
+        // Moving the fade overlay to x = 0 puts it in view before Start begins the fade-in.
+        this.FdCtr = (FadeController)GameObject.FindWithTag("Fade").GetComponent(typeof(FadeController));
+        float num = 0;
+        Vector3 fadePosition = GameObject.FindWithTag("Fade").transform.localPosition;
+        fadePosition.x = num;
+        GameObject.FindWithTag("Fade").transform.localPosition = fadePosition;
+    }
+
+    public virtual void Start()
+    {
+        this.SelectCharaId = (int)AppData.gamedata.SelectCharaId;
+        Vector3 vector = new Vector3(0f, 0f, 0f);
+        GameObject gameObject = null;
+        int num = 0;
+        int num2 = 0;
+        // CharaSprites must hold at least 32 sprites, and CharaBGSprites at least 3, in the order
+        // selected, locked, then owned.
+        this.CharaManArr = new GameObject[32];
+        for (int i = 0; i < 32; i++)
+        {
+            gameObject = (GameObject)UnityEngine.Object.Instantiate(this.CharaselPrefab, vector, Quaternion.identity);
+            SpriteRenderer component = (SpriteRenderer)gameObject.transform.Find("Chara").GetChild(0).GetComponent(typeof(SpriteRenderer));
+            SpriteRenderer spriteRenderer = (SpriteRenderer)gameObject.transform.Find("BgImg").GetComponent(typeof(SpriteRenderer));
+            component.sprite = this.CharaSprites[i];
+            // The name c plus the index is what UserInputFunc matches against the touched object,
+            // so the two must stay in step.
+            gameObject.name = (string)RuntimeServices.op_Addition("c", i);
+            gameObject.transform.parent = this.ChGrpGo.transform;
+            num = i / 3;
+            num2 = i % 3;
+            // Lays out three columns, 1.6 units apart, centred on x = 0, with rows moving down
+            // from y = 4. For example, i = 4 gives column 1 and row 1, at (0, 2.4).
+            gameObject.transform.localPosition = new Vector3(-1.6f + (float)num2 * 1.6f, 4f - (float)num * 1.6f, 0f);
+            if (this.SelectCharaId == i)
+            {
+                ((Animator)gameObject.GetComponent(typeof(Animator))).Play("select", -1, 0f);
+                spriteRenderer.sprite = this.CharaBGSprites[0];
+                Vector3 cursorPosition = this.SelectCursor.transform.localPosition;
+                cursorPosition.x = gameObject.transform.localPosition.x;
+                this.SelectCursor.transform.localPosition = cursorPosition;
+                cursorPosition = this.SelectCursor.transform.localPosition;
+                cursorPosition.y = gameObject.transform.localPosition.y;
+                this.SelectCursor.transform.localPosition = cursorPosition;
+            }
+            else if (AppData.gamedata.HaveChara[i] == 0)
+            {
+                // Characters not owned are drawn as black silhouettes on the locked background.
+                component.color = Color.black;
+                spriteRenderer.sprite = this.CharaBGSprites[1];
+            }
+            else
+            {
+                spriteRenderer.sprite = this.CharaBGSprites[2];
+            }
+            this.CharaManArr[i] = gameObject;
+        }
+        SoundManager.Instance.StopBGM();
+        SoundManager.Instance.PlayBGM(1);
+        this.FdCtr.StartFadeIn();
+    }
+
+    public virtual void Update()
+    {
+        UserInput.UpdateFunc();
+        switch (this.CharaSelectMainStep)
+        {
+            case 0:
+                // The first frame only advances the step, so input is not handled in the same
+                // frame the scene starts.
+                this.CharaSelectMainStep++;
+                break;
+            case 1:
+                this.UserInputFunc();
+                this.CharacterSwipeAnimation();
+                break;
+            default:
+                // Step 10 waits while OKButtonPush runs. That coroutine sets step 11, and this
+                // code then moves to step 12 so the scene transition starts only once.
+                if (this.CharaSelectMainStep == 10)
+                {
+                    break;
+                }
+                if (this.CharaSelectMainStep == 11)
+                {
+                    this.CharaSelectMainStep++;
+                    this.StartCoroutine(this.BackTitleScene());
+                }
+                break;
+        }
+    }
+
+    public virtual IEnumerator BackTitleScene()
+    {
+        this.FdCtr.StartFadeOut();
+        // The one-second wait lets the fade-out play before the scene load begins.
+        yield return new WaitForSeconds(1f);
+        AsyncOperation async = Application.LoadLevelAsync("Title");
+        yield return async;
+    }
+
+    public virtual void UserInputFunc()
+    {
+        string touchObjectName;
+        if (UserInput.GetTouchFirstFlg())
+        {
+            touchObjectName = UserInput.GetTouchObjectName();
+            if (touchObjectName == "Btn_OK")
+            {
+                this.CharaSelectMainStep = 10;
+                this.StartCoroutine(this.OKButtonPush());
+            }
+            else if (touchObjectName != string.Empty && touchObjectName.Substring(0, 1) == "c")
+            {
+                for (int i = 0; i < 32; i++)
+                {
+                    if (this.CharaManArr[i].name == touchObjectName)
+                    {
+                        // Touching a locked character does nothing, but the break still ends the
+                        // search.
+                        if (AppData.gamedata.HaveChara[i] > 0)
+                        {
+                            // Resets the previous selection to idle and the owned background
+                            // before moving SelectCharaId.
+                            SpriteRenderer spriteRenderer = (SpriteRenderer)this.CharaManArr[this.SelectCharaId].transform.Find("BgImg").GetComponent(typeof(SpriteRenderer));
+                            ((Animator)this.CharaManArr[this.SelectCharaId].GetComponent(typeof(Animator))).Play("idle", -1, 0f);
+                            spriteRenderer.sprite = this.CharaBGSprites[2];
+                            this.SelectCharaId = i;
+                            spriteRenderer = (SpriteRenderer)this.CharaManArr[this.SelectCharaId].transform.Find("BgImg").GetComponent(typeof(SpriteRenderer));
+                            ((Animator)this.CharaManArr[this.SelectCharaId].GetComponent(typeof(Animator))).Play("select", -1, 0f);
+                            Vector3 cursorPosition = this.SelectCursor.transform.localPosition;
+                            cursorPosition.x = this.CharaManArr[this.SelectCharaId].transform.localPosition.x;
+                            this.SelectCursor.transform.localPosition = cursorPosition;
+                            cursorPosition = this.SelectCursor.transform.localPosition;
+                            cursorPosition.y = this.CharaManArr[this.SelectCharaId].transform.localPosition.y;
+                            this.SelectCursor.transform.localPosition = cursorPosition;
+                            spriteRenderer.sprite = this.CharaBGSprites[0];
+                            SoundManager.Instance.PlaySE(0);
+                        }
+                        break;
+                    }
+                }
+            }
+            // A new tap stops any remaining scroll.
+            this.swipeSpeed = 0;
+        }
+        else if (UserInput.GetTouchMoveFlg())
+        {
+            // Dividing the drag by 70 and clamping to -1..1 gives a scroll speed in units per
+            // frame. For example, a 35-pixel drag gives 0.5.
+            this.swipeSpeed = UserInput.GetTouchDeltaPosition().y / 70;
+            if (!(this.swipeSpeed <= 1f))
+            {
+                this.swipeSpeed = 1f;
+            }
+            else if (!(this.swipeSpeed >= -1f))
+            {
+                this.swipeSpeed = -1f;
+            }
+        }
+        else
+        {
+            UserInput.GetTouchEndFlg();
+        }
+    }
+
+    public virtual IEnumerator OKButtonPush()
+    {
+        float num = -1f;
+        this.BtnOKAnm.Play("push", (int)num, 0f);
+        SoundManager.Instance.PlaySE(0);
+        // The choice is stored and saved before the scene leaves, so the next scene reads the new
+        // character.
+        AppData.gamedata.SelectCharaId = (CHARAID)this.SelectCharaId;
+        AppData.SaveUseCharacter();
+        yield return new WaitForSeconds(0.1f);
+        this.CharaSelectMainStep = 11;
+    }
+
+    public virtual void CharacterSwipeAnimation()
+    {
+        float num = this.ChGrpGo.transform.localPosition.y;
+        // Clamps the grid's y to the range 0 to 9.2 and stops the scroll at either end.
+        if (!(num + this.swipeSpeed <= 9.2f))
+        {
+            num = 9.2f;
+            Vector3 groupPosition = this.ChGrpGo.transform.localPosition;
+            groupPosition.y = num;
+            this.ChGrpGo.transform.localPosition = groupPosition;
+            this.swipeSpeed = 0;
+        }
+        else if (!(num + this.swipeSpeed >= 0f))
+        {
+            num = 0f;
+            Vector3 groupPosition = this.ChGrpGo.transform.localPosition;
+            groupPosition.y = num;
+            this.ChGrpGo.transform.localPosition = groupPosition;
+            this.swipeSpeed = 0;
+        }
+        else
+        {
+            float num6 = this.ChGrpGo.transform.localPosition.y + this.swipeSpeed;
+            Vector3 groupPosition = this.ChGrpGo.transform.localPosition;
+            groupPosition.y = num6;
+            this.ChGrpGo.transform.localPosition = groupPosition;
+        }
+        // Friction lowers the speed by 0.02 each frame toward 0 without changing its sign. For
+        // example, a speed of 1 stops after 50 frames.
+        if (!(this.swipeSpeed <= 0f))
+        {
+            this.swipeSpeed -= 0.02f;
+            if (!(this.swipeSpeed >= 0f))
+            {
+                this.swipeSpeed = 0;
+            }
+        }
+        else if (!(this.swipeSpeed >= 0f))
+        {
+            this.swipeSpeed += 0.02f;
+            if (!(this.swipeSpeed <= 0f))
+            {
+                this.swipeSpeed = 0;
+            }
+        }
+        // The cursor follows the selected cell's world position as the grid scrolls. The cell's
+        // world x and y are written into the cursor's localPosition.
+        float num8 = this.CharaManArr[this.SelectCharaId].transform.position.x;
+        Vector3 cursorPosition = this.SelectCursor.transform.localPosition;
+        cursorPosition.x = num8;
+        this.SelectCursor.transform.localPosition = cursorPosition;
+        float num10 = this.CharaManArr[this.SelectCharaId].transform.position.y;
+        cursorPosition = this.SelectCursor.transform.localPosition;
+        cursorPosition.y = num10;
+        this.SelectCursor.transform.localPosition = cursorPosition;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
