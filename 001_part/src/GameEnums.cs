@@ -118,3 +118,9 @@ public enum QUEKIND : int {
 	PLUS = 0,
 	MINUS = 1,
 }
+
+//BGM
+[System.Serializable]
+public enum BGMNAME : int {
+	TITLE = 0,
+}

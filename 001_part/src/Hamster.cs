@@ -214,7 +214,7 @@ public class Hamster
         }
     }
 
-    public virtual void AddHitBody(GameObject body, ICallable cb)
+    public virtual void AddHitBody(GameObject body, Action<GameObject> cb)
     {
         // The hit body is attached at the hamster's origin so it moves with it. Its callback is
         // fired from PlayerBody.

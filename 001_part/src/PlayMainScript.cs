@@ -354,7 +354,7 @@ public class PlayMainScript : MonoBehaviour
 	public virtual void  SetRacePlayers (){
 		
 		GameObject chrGo    = null;
-		CHARAID   chraId     = CHARAID.DWARF_HAMSTER;
+		CHARAID   chraId     = CHARAID.CHARAMIN;
 		GameObject setPosGo = null;
 		string chrSetPosName = null;
 		

@@ -10,7 +10,7 @@ public class PlayerBody : MonoBehaviour
 	/// <summary>
 	/// Set by the owning object. It receives the touched seed's GameObject as its only argument.
 	/// </summary>
-	public ICallable CallBack;
+	public Action<GameObject> CallBack;
 
 	public PlayerBody()
 	{
@@ -21,10 +21,7 @@ public class PlayerBody : MonoBehaviour
 		// Reacts only to colliders tagged ItemSeed, and only when a callback has been set.
 		if (col.gameObject.tag == "ItemSeed" && !RuntimeServices.EqualityOperator(CallBack, null))
 		{
-			CallBack.Call(new object[]
-			{
-				col.gameObject
-			});
+			CallBack(col.gameObject);
 		}
 	}
 

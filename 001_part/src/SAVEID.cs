@@ -1,17 +1,17 @@
 [System.Serializable]
-public enum SAVEID
+public enum SAVENAMES
 {
 	/// <summary>
 	/// Each key's numeric value is its position, so append new keys only.
 	/// </summary>
-	NOWCHARA,
-	EXPOINT,
-	PLRANK,
-	HAVECHARA,
+	CHARAID,
+	TOTAL_EXPOINT,
+	RACER_RANK,
+	HAVE_CHARA,
 	TANE,
-	TATIME,
-	RACERESULT,
-	LOGINBONUS,
-	PLAYAD,
-	LASTCOURSEID,
+	TA_RECORD,
+	RACE_RESULT,
+	LAST_BONUS_TIME,
+	LAST_AD_TIME,
+	LAST_COURSE,
 }

@@ -308,7 +308,7 @@ public class TitleMainScripts : MonoBehaviour {
 		
 		
 		// RankPoints is only read below RANK_MAX; at the top rank the bar is drawn full instead.
-		if( (int)AppData.gamedata.Rank < (int)RANK.RANK_MAX){
+		if( (int)AppData.gamedata.Rank < (int)RANKID.RANK_A){
 			// Fraction of the points needed for the next rank, e.g. 30 of 120 gives a bar scale of
 			// 0.25. There is no clamp, so the bar grows past full when ExPoint exceeds the target.
 			float per = ((float)( AppData.gamedata.ExPoint) )/ ( (float)(GameSettingData.RankPoints[ (int)AppData.gamedata.Rank ]) );     //グレードの経験値が何パーセントか計算
