@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;									// ListŽgë—pû«...
 using UnityScript.Lang;
+using Advertisements;
 [System.Serializable]
 public class PlayMainScript : MonoBehaviour
 {
@@ -708,12 +709,15 @@ public class PlayMainScript : MonoBehaviour
 			break;
 			
 		case 200:
+			// Holds at 500 while the video plays; AdVideoFinished brings the board back to 51.
+			ResultStep = 500;
+			Advertisement.Show( AdVideoFinished );
 			break;
 			
 		// ‚»‚êˆÈŠO
 		default:
-			// Unnamed steps such as 2 to 4 and 6 to 19 fall through here, one frame each. Steps
-			// 200 and 500 hold until a coroutine or scene change moves on.
+			// Unnamed steps such as 2 to 4 and 6 to 19 fall through here, one frame each. Step
+			// 500 holds until a coroutine, the ad video or a scene change moves on.
 			ResultStep++;
 			break;
 		}
@@ -1402,6 +1406,26 @@ public class PlayMainScript : MonoBehaviour
 		}
 	}
 	
+	
+	// Ad video watched to the end: seeds are added and saved with the time, and the button waits
+	// for the next interval.
+	void AdVideoFinished ()
+	{
+		AppData.gamedata.Tane += GameSettingData.GetAdPoint;
+		AppData.gamedata.LastPlayAdVideoTime = System.DateTime.Now;
+		AppData.SavePlayAds();
+		
+		AdTanePopAnm.Play("TanePop", -1, 0f);
+		AdTaneParticle.Play();
+		AdKemuriParticle.Play();
+		StartCoroutine( PlayHaveTaneAnimation() );
+		
+		UadPushEnableFlg = false;
+		PlayAdsBtnRen.color = Color.gray;
+		UadNextTimeGo.SetActive(true);
+		
+		ResultStep = 51;
+	}
 	
 	void AdBtnPushCheckUpdate ()
 	{
