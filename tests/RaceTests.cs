@@ -103,6 +103,29 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void EveryRankHasCoursesAndCpHamstersThatSetUp()
+	{
+		using (Player p = new Player())
+		{
+			p.Do("tap Btn_Race", "wait 3");
+			PlayMainScript play = Play();
+			for (RANKID rank = RANKID.RANK_E; rank <= RANKID.RANK_A; rank++)
+			{
+				Assert.True(play.RcDat.RaceChusen(rank).Kyori > 0);
+				UnityScript.Lang.Array rows = play.CpHamDat.GetCpHamstersAllDataByRankId(rank);
+				for (int i = 0; i < rows.length; i++)
+				{
+					// Rank B's CHARA18 row holds its lowest speed as a boxed int.
+					UnityScript.Lang.Array row = new UnityScript.Lang.Array((object[])rows[i]);
+					CPHamster cp = new CPHamster();
+					cp.Initialize(play.ChrMan.CreateCharacter((CHARAID)row[0]), row);
+					Assert.InRange(cp.GetRunSpeed(), System.Convert.ToSingle(row[2]), System.Convert.ToSingle(row[3]));
+				}
+			}
+		}
+	}
+
+	[Fact]
 	public void QuestionsFollowTheRankAndOnlyMaruBoxesShowTheTrueResult()
 	{
 		using (Player p = new Player())
