@@ -22,18 +22,15 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Object other ? this == other : base.Equals(o); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = src.Clone();
-			copy.name = src.name + "(Clone)";
+			GameObject copy = ((GameObject)original).Clone();
+			copy.name = original.name + "(Clone)";
 			Engine.AddRoot(copy);
 			copy.transform.position = position;
 			Engine.AwakeTree(copy);
-			if (original is GameObject) return copy;
-			return copy.GetComponent(original.GetType());
+			return copy;
 		}
 
 		// Takes effect at the end of the frame.
@@ -41,8 +38,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? ((Component)target).gameObject;
-			go.transform.root.gameObject.kept = true;
+			((GameObject)target).transform.root.gameObject.kept = true;
 		}
 
 		public override string ToString() { return name; }
