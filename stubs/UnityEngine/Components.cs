@@ -63,24 +63,17 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
 
-		public void Play()
-		{
-			isPlaying = true;
-			Engine.Log("[audio] " + clip.name + (loop ? " (loop)" : ""));
-		}
-
-		public void Stop() { isPlaying = false; }
+		public void Play() { Engine.Log("[audio] " + clip.name + (loop ? " (loop)" : "")); }
+		public void Stop() { }
 
 		public void PlayOneShot(AudioClip shot) { Engine.Log("[audio] " + shot.name); }
 	}
@@ -94,7 +87,7 @@ namespace UnityEngine
 	// An orthographic camera over a fixed screen: the screen's height is ten world units.
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5;
+		const float orthographicSize = 5;
 
 		public static Camera main
 		{

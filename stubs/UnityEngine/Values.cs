@@ -61,9 +61,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
-
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		static readonly System.Random rng = new System.Random();
 
 		// The top is left out.
 		public static int Range(int min, int max) { return min >= max ? min : rng.Next(min, max); }
