@@ -85,8 +85,9 @@ public sealed class Player : IDisposable
 		return (q.Groups[2].Value == "+" ? a + b : a - b) == int.Parse(q.Groups[4].Value);
 	}
 
-	// Answers the box before the camera once one stands there; false once the result board shows.
-	public bool Answer(bool right)
+	// Answers the box before the camera once one stands there and returns it; null once the
+	// result board shows.
+	public Match Answer(bool right)
 	{
 		for (int frames = 0; Look("ResultGrp") == null; frames++)
 		{
@@ -94,18 +95,19 @@ public sealed class Player : IDisposable
 			Match q = Question();
 			if (q != null)
 			{
-				Do("tap " + (IsRight(q) == right ? "Btn_Maru" : "Btn_Batsu"));
-				return true;
+				// The game takes answers from the frame after a box arrives.
+				Do("wait 0.02", "tap " + (IsRight(q) == right ? "Btn_Maru" : "Btn_Batsu"));
+				return q;
 			}
 			Do("wait 0.05");
 		}
-		return false;
+		return null;
 	}
 
 	// Answers each box right, but the one numbered wrongAt, until the result board shows.
 	public void RaceToBoard(int wrongAt = -1)
 	{
-		for (int n = 0; Answer(n != wrongAt); n++) { }
+		for (int n = 0; Answer(n != wrongAt) != null; n++) { }
 	}
 
 	public void Dispose()

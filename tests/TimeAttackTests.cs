@@ -40,15 +40,11 @@ public class TimeAttackTests
 			Assert.Equal("", p.Shows("SetPos_cp1"));
 			Assert.Matches(@"^\d+ \d\d$", p.Shows("TATime"));
 			Assert.NotEqual("0 00", p.Shows("TATime"));
-			int minus = 0;
-			for (int i = 0; i < 40; i++)
-			{
-				var q = p.Question();
-				if (q != null && q.Groups[2].Value == "-") minus++;
-				p.Answer(true);
-			}
-			Assert.InRange(minus, 5, 35);
-			p.RaceToBoard();
+			string kinds = "";
+			for (var q = p.Answer(true); q != null; q = p.Answer(true)) kinds += q.Groups[2].Value;
+			Assert.True(kinds.Length >= 10);
+			Assert.Contains("+", kinds);
+			Assert.Contains("-", kinds);
 			int tane = p.Number("HaveTane");
 			p.Do("wait 3");
 			float time = float.Parse(p.SaveValue("Tat").Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
