@@ -75,11 +75,12 @@ public static class Host
 		Vector3 s = go.transform.localScale;
 		if (s.x != 1 || s.y != 1) text += " scale " + (Vector2)s;
 		List<string> shown = new List<string>();
-		Shown(go, shown);
+		Transform digitsOf = null;
+		Shown(go, shown, ref digitsOf);
 		return text + ":" + string.Concat(shown);
 	}
 
-	static void Shown(GameObject go, List<string> shown)
+	static void Shown(GameObject go, List<string> shown, ref Transform digitsOf)
 	{
 		if (!go.activeSelf) return;
 		SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
@@ -87,12 +88,12 @@ public static class Host
 		{
 			string n = sr.sprite.name;
 			bool digit = n.Length == 1 && char.IsDigit(n[0]);
-			bool sameNumber = digit && shown.Count > 0 && go.name.StartsWith("d") && go.name != "d0";
-			shown.Add((sameNumber ? "" : " ") + n + (sr.color == Color.white ? "" : "(" + sr.color + ")"));
+			shown.Add((digit && digitsOf == go.transform.parent ? "" : " ") + n + (sr.color == Color.white ? "" : "(" + sr.color + ")"));
+			digitsOf = digit ? go.transform.parent : null;
 		}
 		MeshRenderer mr = go.GetComponent<MeshRenderer>();
 		if (mr != null && mr.enabled && mr.material.mainTexture != null)
 			shown.Add(" " + mr.material.mainTexture.name + " offset " + mr.material.mainTextureOffset);
-		for (int i = 0; i < go.transform.childCount; i++) Shown(go.transform.GetChild(i).gameObject, shown);
+		for (int i = 0; i < go.transform.childCount; i++) Shown(go.transform.GetChild(i).gameObject, shown, ref digitsOf);
 	}
 }
