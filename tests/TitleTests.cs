@@ -33,6 +33,21 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void SavedArraysLoadBackAsSaved()
+	{
+		using (Player p = new Player())
+		{
+			DataManager.SaveStringArrayNoCommit("strs", new string[] { "a", "b c" });
+			DataManager.SaveIntArray("ints", new int[0]);
+			DataManager.SaveFloatArrayNoCommit("floats", new float[0]);
+			DataManager.CommitSaveData();
+			Assert.Equal(new string[] { "a", "b c" }, DataManager.LoadStringArray("strs"));
+			Assert.Empty(DataManager.LoadIntArray("ints"));
+			Assert.Empty(DataManager.LoadFloatArray("floats"));
+		}
+	}
+
+	[Fact]
 	public void LoginBonusAddsSavedSeedsAndHidesTheBoxAfterRestart()
 	{
 		using (Player p = new Player())

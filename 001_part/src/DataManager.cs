@@ -141,7 +141,7 @@ public class DataManager : MonoBehaviour{
 	}//SaveIntArrayNoCommit
 	
 	/// <summary>
-	/// Elements are joined with ", ", so a value whose text contains a comma would split into extra
+	/// Elements are joined with ", ", so a value whose text contains ", " would split into extra
 	/// entries on load.
 	/// </summary>
 	public static bool SaveFloatArrayNoCommit(string key,float[] data){
@@ -160,8 +160,7 @@ public class DataManager : MonoBehaviour{
 	}//SaveFloatArrayNoCommit
 	
 	/// <summary>
-	/// A string element containing a comma would come back as several elements, and the space after
-	/// each comma stays on every element but the first.
+	/// A string element containing ", " would come back as several elements.
 	/// </summary>
 	public static bool SaveStringArrayNoCommit(string key,string[] data){
 		try{
@@ -219,14 +218,12 @@ public class DataManager : MonoBehaviour{
 	public static int[] LoadIntArray(string key){
 		string data_str = LoadString(key);
 		if(data_str != null){
-			// Splits on the comma only, so every element after the first keeps a leading space
-			// from the ", " join, e.g. "3, 0" gives "3" and " 0".
-			string[] data_strList = data_str.Split(","[0]);
+			// Splits on the ", " of the join; an empty array was stored as "" and gives no element.
+			string[] data_strList = data_str.Split(new string[]{", "}, StringSplitOptions.RemoveEmptyEntries);
 			var cnt = data_strList.Length;
 			var data = new int[cnt];
 			
 			for(var i=0;i<cnt;i++){
-				// The parse must accept the leading space left by the split.
 				data[i] = UnityScript.Lang.UnityBuiltins.parseInt(data_strList[i]);
 			}
 			return data;
@@ -238,8 +235,8 @@ public class DataManager : MonoBehaviour{
 	public static float[] LoadFloatArray(string key){
 		string data_str = LoadString(key);
 		if(data_str != null){
-			// Same split as LoadIntArray; an empty stored string yields one element, not zero.
-			string[] data_strList = data_str.Split(","[0]);
+			// Same split as LoadIntArray.
+			string[] data_strList = data_str.Split(new string[]{", "}, StringSplitOptions.RemoveEmptyEntries);
 			var cnt = data_strList.Length;
 			var data = new float[cnt];
 			
@@ -255,8 +252,8 @@ public class DataManager : MonoBehaviour{
 	public static string[] LoadStringArray(string key){
 		string data_str = LoadString(key);
 		if(data_str != null){
-			// Elements are returned with the leading space from the join still attached.
-			string[] data_strList = data_str.Split(","[0]);
+			// Splits on the ", " of the join; an empty array was stored as "" and gives no element.
+			string[] data_strList = data_str.Length == 0 ? new string[0] : data_str.Split(new string[]{", "}, StringSplitOptions.None);
 			var cnt = data_strList.Length;
 			var data = new string[cnt];
 			
