@@ -134,8 +134,6 @@ public class Hamster
         {
             RunSpeed = MAX_SPEED;
         }
-
-        RunSpeed = sp;
     }
 
     public virtual float GetRunSpeed()
