@@ -257,6 +257,9 @@ public class PlayMainScript : MonoBehaviour
 		ResultNewIconGo.SetActive(false);
 		
 		
+		// ƒJƒƒ‰‚ðƒÖÝ‚É‚¢‚Ç‚¹‚¤‚·‚é
+		MainCamGo.transform.localPosition = new Vector3(0, 0, -50f );
+		
 		// 3D‹óŠÔ‚ËðŒÈ—ª
 		Vector3 fadePos = FadeGo.transform.localPosition;
 		// The fade overlay follows the camera in x so it keeps covering the view as the course
@@ -295,9 +298,6 @@ public class PlayMainScript : MonoBehaviour
 		// = 200. ScoreNumUpdate multiplies the remaining world distance by 5 to get back to Kyori
 		// units.
 		GoalPosX = AppData.SelectRaceInfo.Kyori*0.2f;
-		
-		// ƒJƒƒ‰‚ðƒÖÝ‚É‚¢‚Ç‚¹‚¤‚·‚é
-		MainCamGo.transform.localPosition = new Vector3(0, 0, -50f );
 		
 		// ÈŠÇ—p
 		SetRacePlayers();
