@@ -22,8 +22,8 @@ public class CPHamster : Hamster
     /// </summary>
     public virtual void Initialize(GameObject go, UnityScript.Lang.Array data)
     {
-        HorseGo = go;
-        HorseAnm = (Animator) ((Component) go.transform.GetChild(0)).GetComponent(typeof(Animator));
+        HamsterGo = go;
+        HamsterAnm = (Animator) ((Component) go.transform.GetChild(0)).GetComponent(typeof(Animator));
         float minValue = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(data[2]);
         float maxValue = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(data[3]);
         RunSpeed = UnityEngine.Random.Range(minValue, maxValue);
@@ -33,21 +33,21 @@ public class CPHamster : Hamster
         maxValue = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(data[6]);
         float scale = UnityEngine.Random.Range(minValue, maxValue);
         Vector3 localScale;
-        localScale = HorseGo.transform.localScale;
+        localScale = HamsterGo.transform.localScale;
         localScale.x = scale;
-        HorseGo.transform.localScale = localScale;
-        localScale = HorseGo.transform.localScale;
+        HamsterGo.transform.localScale = localScale;
+        localScale = HamsterGo.transform.localScale;
         localScale.y = scale;
-        HorseGo.transform.localScale = localScale;
+        HamsterGo.transform.localScale = localScale;
         // Hamsters larger than 1 are raised by 1.2 per unit above 1, so they stay on the ground.
         // For example, scale 1.5 gives y = 0.6.
         if (scale > 1f)
         {
             scale -= 1f;
             Vector3 localPosition;
-            localPosition = HorseGo.transform.localPosition;
+            localPosition = HamsterGo.transform.localPosition;
             localPosition.y = scale * 1.2f;
-            HorseGo.transform.localPosition = localPosition;
+            HamsterGo.transform.localPosition = localPosition;
         }
 
         ChusenCount = 0;

@@ -47,59 +47,58 @@ public class CharaSelectMain : MonoBehaviour
         this.swipeSpeed = 0;
         // Moving the fade overlay to x = 0 puts it in view before Start begins the fade-in.
         this.FdCtr = (FadeController)GameObject.FindWithTag("Fade").GetComponent(typeof(FadeController));
-        float num = 0;
         Vector3 fadePosition = GameObject.FindWithTag("Fade").transform.localPosition;
-        fadePosition.x = num;
+        fadePosition.x = 0;
         GameObject.FindWithTag("Fade").transform.localPosition = fadePosition;
     }
 
     public virtual void Start()
     {
         this.SelectCharaId = (int)AppData.gamedata.SelectCharaId;
-        Vector3 vector = new Vector3(0f, 0f, 0f);
-        GameObject gameObject = null;
-        int num = 0;
-        int num2 = 0;
+        Vector3 createPos = new Vector3(0f, 0f, 0f);
+        GameObject charaGo = null;
+        int row = 0;
+        int column = 0;
         // CharaSprites must hold at least 32 sprites, and CharaBGSprites at least 3, in the order
         // selected, locked, then owned.
         this.CharaManArr = new GameObject[32];
         for (int i = 0; i < 32; i++)
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(this.CharaselPrefab, vector, Quaternion.identity);
-            SpriteRenderer component = (SpriteRenderer)gameObject.transform.Find("Chara").GetChild(0).GetComponent(typeof(SpriteRenderer));
-            SpriteRenderer spriteRenderer = (SpriteRenderer)gameObject.transform.Find("BgImg").GetComponent(typeof(SpriteRenderer));
-            component.sprite = this.CharaSprites[i];
+            charaGo = (GameObject)UnityEngine.Object.Instantiate(this.CharaselPrefab, createPos, Quaternion.identity);
+            SpriteRenderer charaSpren = (SpriteRenderer)charaGo.transform.Find("Chara").GetChild(0).GetComponent(typeof(SpriteRenderer));
+            SpriteRenderer bgSpren = (SpriteRenderer)charaGo.transform.Find("BgImg").GetComponent(typeof(SpriteRenderer));
+            charaSpren.sprite = this.CharaSprites[i];
             // The name c plus the index is what UserInputFunc matches against the touched object,
             // so the two must stay in step.
-            gameObject.name = (string)RuntimeServices.op_Addition("c", i);
-            gameObject.transform.parent = this.ChGrpGo.transform;
-            num = i / 3;
-            num2 = i % 3;
+            charaGo.name = "c" + i;
+            charaGo.transform.parent = this.ChGrpGo.transform;
+            row = i / 3;
+            column = i % 3;
             // Lays out three columns, 1.6 units apart, centred on x = 0, with rows moving down
             // from y = 4. For example, i = 4 gives column 1 and row 1, at (0, 2.4).
-            gameObject.transform.localPosition = new Vector3(-1.6f + (float)num2 * 1.6f, 4f - (float)num * 1.6f, 0f);
+            charaGo.transform.localPosition = new Vector3(-1.6f + column * 1.6f, 4f - row * 1.6f, 0f);
             if (this.SelectCharaId == i)
             {
-                ((Animator)gameObject.GetComponent(typeof(Animator))).Play("select", -1, 0f);
-                spriteRenderer.sprite = this.CharaBGSprites[0];
+                ((Animator)charaGo.GetComponent(typeof(Animator))).Play("select", -1, 0f);
+                bgSpren.sprite = this.CharaBGSprites[0];
                 Vector3 cursorPosition = this.SelectCursor.transform.localPosition;
-                cursorPosition.x = gameObject.transform.localPosition.x;
+                cursorPosition.x = charaGo.transform.localPosition.x;
                 this.SelectCursor.transform.localPosition = cursorPosition;
                 cursorPosition = this.SelectCursor.transform.localPosition;
-                cursorPosition.y = gameObject.transform.localPosition.y;
+                cursorPosition.y = charaGo.transform.localPosition.y;
                 this.SelectCursor.transform.localPosition = cursorPosition;
             }
             else if (AppData.gamedata.HaveChara[i] == 0)
             {
                 // Characters not owned are drawn as black silhouettes on the locked background.
-                component.color = Color.black;
-                spriteRenderer.sprite = this.CharaBGSprites[1];
+                charaSpren.color = Color.black;
+                bgSpren.sprite = this.CharaBGSprites[1];
             }
             else
             {
-                spriteRenderer.sprite = this.CharaBGSprites[2];
+                bgSpren.sprite = this.CharaBGSprites[2];
             }
-            this.CharaManArr[i] = gameObject;
+            this.CharaManArr[i] = charaGo;
         }
         SoundManager.Instance.StopBGM();
         SoundManager.Instance.PlayBGM(1);
@@ -212,8 +211,7 @@ public class CharaSelectMain : MonoBehaviour
 
     public virtual IEnumerator OKButtonPush()
     {
-        float num = -1f;
-        this.BtnOKAnm.Play("push", (int)num, 0f);
+        this.BtnOKAnm.Play("push", -1, 0f);
         SoundManager.Instance.PlaySE(0);
         // The choice is stored and saved before the scene leaves, so the next scene reads the new
         // character.
@@ -225,29 +223,28 @@ public class CharaSelectMain : MonoBehaviour
 
     public virtual void CharacterSwipeAnimation()
     {
-        float num = this.ChGrpGo.transform.localPosition.y;
+        float groupY = this.ChGrpGo.transform.localPosition.y;
         // Clamps the grid's y to the range 0 to 9.2 and stops the scroll at either end.
-        if (!(num + this.swipeSpeed <= 9.2f))
+        if (!(groupY + this.swipeSpeed <= 9.2f))
         {
-            num = 9.2f;
+            groupY = 9.2f;
             Vector3 groupPosition = this.ChGrpGo.transform.localPosition;
-            groupPosition.y = num;
+            groupPosition.y = groupY;
             this.ChGrpGo.transform.localPosition = groupPosition;
             this.swipeSpeed = 0;
         }
-        else if (!(num + this.swipeSpeed >= 0f))
+        else if (!(groupY + this.swipeSpeed >= 0f))
         {
-            num = 0f;
+            groupY = 0f;
             Vector3 groupPosition = this.ChGrpGo.transform.localPosition;
-            groupPosition.y = num;
+            groupPosition.y = groupY;
             this.ChGrpGo.transform.localPosition = groupPosition;
             this.swipeSpeed = 0;
         }
         else
         {
-            float num6 = this.ChGrpGo.transform.localPosition.y + this.swipeSpeed;
             Vector3 groupPosition = this.ChGrpGo.transform.localPosition;
-            groupPosition.y = num6;
+            groupPosition.y = groupY + this.swipeSpeed;
             this.ChGrpGo.transform.localPosition = groupPosition;
         }
         // Friction lowers the speed by 0.02 each frame toward 0 without changing its sign. For
@@ -270,13 +267,11 @@ public class CharaSelectMain : MonoBehaviour
         }
         // The cursor follows the selected cell's world position as the grid scrolls. The cell's
         // world x and y are written into the cursor's localPosition.
-        float num8 = this.CharaManArr[this.SelectCharaId].transform.position.x;
         Vector3 cursorPosition = this.SelectCursor.transform.localPosition;
-        cursorPosition.x = num8;
+        cursorPosition.x = this.CharaManArr[this.SelectCharaId].transform.position.x;
         this.SelectCursor.transform.localPosition = cursorPosition;
-        float num10 = this.CharaManArr[this.SelectCharaId].transform.position.y;
         cursorPosition = this.SelectCursor.transform.localPosition;
-        cursorPosition.y = num10;
+        cursorPosition.y = this.CharaManArr[this.SelectCharaId].transform.position.y;
         this.SelectCursor.transform.localPosition = cursorPosition;
     }
 

@@ -161,17 +161,17 @@ public class CourseManager : MonoBehaviour
             }
             else
             {
-                GameObject gameObject = null;
-                gameObject = (GameObject) UnityEngine.Object.Instantiate(
+                GameObject seedGo = null;
+                seedGo = (GameObject) UnityEngine.Object.Instantiate(
                     ItemSeedPrefab,
                     position,
                     Quaternion.identity
                 );
-                gameObject.name = "seed";
-                gameObject.transform.parent = ItemSeedGrpGo.transform;
-                gameObject.transform.localPosition = position;
+                seedGo.name = "seed";
+                seedGo.transform.parent = ItemSeedGrpGo.transform;
+                seedGo.transform.localPosition = position;
                 ItemSeed itemSeed = new ItemSeed();
-                itemSeed.Initialize(gameObject, ItemSeedGetMovePosGo.transform.localPosition);
+                itemSeed.Initialize(seedGo, ItemSeedGetMovePosGo.transform.localPosition);
                 itemSeed.SetPositionX(distance * KYORITOPOS + GLLINEPOSOFFSET);
                 itemSeed.SetOnCourse();
                 ItemSeedManList.Add(itemSeed);

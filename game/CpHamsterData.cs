@@ -22,35 +22,35 @@ public class CpHamsterData : MonoBehaviour
         // Each entry of the list is one whole table row, so callers read the character id and
         // tuning values by the same column positions as the table.
         List<Array> list = new List<Array>();
-        Array array = this.GetCpHamstersAllDataByRankId(lv);
+        Array table = this.GetCpHamstersAllDataByRankId(lv);
         // Shuffles in place by swapping each slot with a slot picked from the whole range, not
         // only the part still unshuffled. Every row can still land in the first three slots, but
         // the orderings do not come out equally likely.
-        for (int i = 0; i < array.length; i++)
+        for (int i = 0; i < table.length; i++)
         {
-            // The upper bound of the integer Range is exclusive, so num is always a valid index
-            // between 0 and length - 1.
-            int num = UnityEngine.Random.Range(0, array.length);
+            // The upper bound of the integer Range is exclusive, so swapIndex is always a valid
+            // index between 0 and length - 1.
+            int swapIndex = UnityEngine.Random.Range(0, table.length);
             // The current row is held aside before slot i is overwritten, so the two assignments
             // below make a swap and no row is lost or duplicated.
-            object obj = array[i];
-            if (!(obj is Array))
+            object rowObj = table[i];
+            if (!(rowObj is Array))
             {
                 // Rows are built as object[] and reach here as loose objects, so they are coerced
                 // to Array before the swap; the later reads of slots 0 to 2 coerce again for the
                 // same reason.
-                obj = RuntimeServices.Coerce(obj, typeof(Array));
+                rowObj = RuntimeServices.Coerce(rowObj, typeof(Array));
             }
-            Array array2 = (Array)obj;
-            array[i] = array[num];
-            array[num] = array2;
+            Array row = (Array)rowObj;
+            table[i] = table[swapIndex];
+            table[swapIndex] = row;
         }
         // The first three slots after the shuffle are the picks. Since rows are only swapped, the
         // three are distinct rows, but a character that appears twice in a table could be chosen
         // twice.
-        list.Add((Array)RuntimeServices.Coerce(array[0], typeof(Array)));
-        list.Add((Array)RuntimeServices.Coerce(array[1], typeof(Array)));
-        list.Add((Array)RuntimeServices.Coerce(array[2], typeof(Array)));
+        list.Add((Array)RuntimeServices.Coerce(table[0], typeof(Array)));
+        list.Add((Array)RuntimeServices.Coerce(table[1], typeof(Array)));
+        list.Add((Array)RuntimeServices.Coerce(table[2], typeof(Array)));
         return list;
     }
 

@@ -13,8 +13,8 @@ public class Hamster
     protected readonly float MIN_SPEED;
     protected readonly float MAX_SPEED;
     protected readonly float HIRUN_SPEED;
-    public GameObject HorseGo;
-    protected Animator HorseAnm;
+    public GameObject HamsterGo;
+    protected Animator HamsterAnm;
     protected float RunSpeed;
     public int DownSpCount;
     public HAMANIMEID NowAnimation;
@@ -34,10 +34,10 @@ public class Hamster
         RunSpeed = MIN_SPEED;
         NowAnimation = HAMANIMEID.RUN;
         DownSpCount = 0;
-        HorseGo = go;
+        HamsterGo = go;
         // The hamster object needs an Animator on child 0, and that child needs children named
         // "RunParticle" and "HiRunParticle".
-        HorseAnm = (Animator) ((Component) go.transform.GetChild(0)).GetComponent(typeof(Animator));
+        HamsterAnm = (Animator) ((Component) go.transform.GetChild(0)).GetComponent(typeof(Animator));
         RunParticleGo = ((Component) go.transform.GetChild(0).Find("RunParticle")).gameObject;
         HiRunParticleGo = ((Component) go.transform.GetChild(0).Find("HiRunParticle")).gameObject;
         PlayerBodyGo = null;
@@ -47,19 +47,19 @@ public class Hamster
     public virtual void SetRunAnimation()
     {
         NowAnimation = HAMANIMEID.RUN;
-        HorseAnm.Play("Run", -1, 0);
+        HamsterAnm.Play("Run", -1, 0);
     }
 
     public virtual void SetHiRunAnimation()
     {
         NowAnimation = HAMANIMEID.HI;
-        HorseAnm.Play("Hi", -1, 0);
+        HamsterAnm.Play("Hi", -1, 0);
     }
 
     public virtual void SetMissAnimation()
     {
         NowAnimation = HAMANIMEID.MISS;
-        HorseAnm.Play("Miss", -1, 0);
+        HamsterAnm.Play("Miss", -1, 0);
     }
 
     public virtual void PlayRunParticle()
@@ -90,26 +90,26 @@ public class Hamster
 
     public virtual void SetPosition(Vector2 p)
     {
-        HorseGo.transform.localPosition = p;
+        HamsterGo.transform.localPosition = p;
     }
 
     public virtual void AddXPosition(float a)
     {
-        float newX = HorseGo.transform.localPosition.x + a;
+        float newX = HamsterGo.transform.localPosition.x + a;
         Vector3 localPosition;
-        localPosition = HorseGo.transform.localPosition;
+        localPosition = HamsterGo.transform.localPosition;
         localPosition.x = newX;
-        HorseGo.transform.localPosition = localPosition;
+        HamsterGo.transform.localPosition = localPosition;
     }
 
     public virtual float GetLocalXPosition()
     {
-        return HorseGo.transform.localPosition.x;
+        return HamsterGo.transform.localPosition.x;
     }
 
     public virtual float GetWorldXPosition()
     {
-        return HorseGo.transform.position.x;
+        return HamsterGo.transform.position.x;
     }
 
     public virtual HAMANIMEID GetAnimationState()
@@ -172,7 +172,7 @@ public class Hamster
             PlayHiRunParticle();
             // The Hi animation plays at normal speed; UpdateRunAnimationSpeed only scales the RUN
             // animation.
-            HorseAnm.speed = 1f;
+            HamsterAnm.speed = 1f;
         }
         else
         {
@@ -200,14 +200,14 @@ public class Hamster
         {
             // The Run animation speed grows by 0.1 per unit of speed and is capped at 3x. For
             // example, speed 11 gives 2x, and speed 21 or more gives 3x.
-            float num = (RunSpeed - MIN_SPEED) / 10f;
-            if (1f + num <= 3f)
+            float addAnmSpeed = (RunSpeed - MIN_SPEED) / 10f;
+            if (1f + addAnmSpeed <= 3f)
             {
-                HorseAnm.speed = 1f + num;
+                HamsterAnm.speed = 1f + addAnmSpeed;
             }
             else
             {
-                HorseAnm.speed = 3f;
+                HamsterAnm.speed = 3f;
             }
         }
     }
@@ -216,7 +216,7 @@ public class Hamster
     {
         // The hit body is attached at the hamster's origin so it moves with it. Its callback is
         // fired from PlayerBody.
-        body.transform.parent = HorseGo.transform;
+        body.transform.parent = HamsterGo.transform;
         body.transform.localPosition = new Vector3(0, 0, 0);
         PlayerBodyGo = body;
         ((PlayerBody) PlayerBodyGo.GetComponent(typeof(PlayerBody))).CallBack = cb;
@@ -233,7 +233,7 @@ public class Hamster
 
     public virtual void AddSpeedUpEffect(GameObject efgo)
     {
-        efgo.transform.parent = HorseGo.transform;
+        efgo.transform.parent = HamsterGo.transform;
         // The effect sits behind the hamster (x -1.5) and nearer the camera (z -1.1).
         efgo.transform.localPosition = new Vector3(-1.5f, 0.3f, -1.1f);
         PlayerSpeedUpeffectAnm = (Animator) efgo.GetComponent(typeof(Animator));
@@ -252,11 +252,11 @@ public class Hamster
             PlayerBodyGo = null;
         }
 
-        // Destroying HorseGo also destroys its attached children.
-        if (HorseGo != null)
+        // Destroying HamsterGo also destroys its attached children.
+        if (HamsterGo != null)
         {
-            UnityEngine.Object.Destroy(HorseGo);
-            HorseGo = null;
+            UnityEngine.Object.Destroy(HamsterGo);
+            HamsterGo = null;
         }
     }
 }

@@ -384,17 +384,17 @@ public class PlayMainScript : MonoBehaviour
 		
 		List<UnityScript.Lang.Array> choiceCps = CpHamDat.GetCpHamsterThree ( AppData.gamedata.Rank );
 		
-		int roopCount;
+		int playerCount;
 		if(AppData.SelectRaceKind == RACEKINDID.RACE){
-			roopCount = 4;
+			playerCount = 4;
 		} else {
-			roopCount = 1;
+			playerCount = 1;
 		}
 		
 		
 		// The race spawns the player and three CPs; time attack spawns only the player. Slot i
 		// uses ChrSetPosGo[i] and CP data choiceCps[i-1].
-		for(int i=0; i<roopCount; i++){
+		for(int i=0; i<playerCount; i++){
 			
 			// ”­¶‚³‚¹‚éƒnƒ€ƒXƒ^[‚ðŒˆ‚ß‚é
 			// ‚Æ‚è‚ ‚¦‚¸Ý’èŠÔˆá‚¢
@@ -457,11 +457,11 @@ public class PlayMainScript : MonoBehaviour
 		
 		PlayQuestion();
 		QuestionUpdate();
-		PlHorsesUpdate();
+		PlHamsterUpdate();
 		GuageUpdate();
 		
 		if(AppData.SelectRaceKind == RACEKINDID.RACE){
-			CPHorsesUpdate();
+			CPHamstersUpdate();
 		}
 		
 		UpdateCameraPos();
@@ -614,13 +614,13 @@ public class PlayMainScript : MonoBehaviour
 			} else {
 				if(PlayerResult == RESULTID.GOAL){
 					
-					int TASek = (int)TAtime;
+					int TASec = (int)TAtime;
 					// The same split as ScoreNumUpdate, so the result board matches the last
 					// in-race timer reading.
-					int TASeko = (int)( (TAtime - (float)TASek) * 100);
+					int TAMsec = (int)( (TAtime - (float)TASec) * 100);
 					ResultTATimeGo.SetActive(true);
-					ResultTATimeNumBoxs[0].SetNum(TASek);
-					ResultTATimeNumBoxs[1].SetNum(TASeko);
+					ResultTATimeNumBoxs[0].SetNum(TASec);
+					ResultTATimeNumBoxs[1].SetNum(TAMsec);
 					ResultPrizeNumBox.SetNum( AppData.SelectRaceInfo.Prizes[0] );
 					
 					if(ResultTANewScore)	ResultNewIconGo.SetActive(true);
@@ -728,16 +728,16 @@ public class PlayMainScript : MonoBehaviour
 		if(AppData.SelectRaceKind == RACEKINDID.RACE){
 			
 			if(PlayerResult == RESULTID.GOAL || PlayerResult == RESULTID.RETIRE){
-				PlHorsesUpdate();
-				CPHorsesUpdate();
+				PlHamsterUpdate();
+				CPHamstersUpdate();
 				UpdateCameraPos();
 				
 			} else {
-				CPHorsesUpdate();
+				CPHamstersUpdate();
 			}
 		} else {
 			if(PlayerResult == RESULTID.GOAL || PlayerResult == RESULTID.RETIRE){
-				PlHorsesUpdate();
+				PlHamsterUpdate();
 				UpdateCameraPos();
 			}
 		}
@@ -899,7 +899,7 @@ public class PlayMainScript : MonoBehaviour
 	IEnumerator PlayGetPrizeAnimation ()
 	{
 		int GetPrize = 0;
-		int mint = 0;
+		int addTane = 0;
 		
 		if(AppData.SelectRaceKind == RACEKINDID.RACE){
 			GetPrize = AppData.SelectRaceInfo.Prizes[RaceResultRanking-1];
@@ -923,11 +923,11 @@ public class PlayMainScript : MonoBehaviour
 			}
 			
 			GetPrize--;
-			mint++;
+			addTane++;
 			
 			ResultPrizeNumBox.SetNum( GetPrize );
-			ResultHaveTaneNumBox.SetNum( RaceTane + mint );
-			HaveTaneNumBox.SetNum( RaceTane + mint );
+			ResultHaveTaneNumBox.SetNum( RaceTane + addTane );
+			HaveTaneNumBox.SetNum( RaceTane + addTane );
 			
 			
 			
@@ -1017,7 +1017,7 @@ public class PlayMainScript : MonoBehaviour
 	
 	// 3ò‚ÆŽ©•ª‚ÌðˆÊÝ’θ‚Æ‘«‚è‚¸
 	/// ƒvƒŒƒCƒ„[
-    public virtual void  PlHorsesUpdate (){
+    public virtual void  PlHamsterUpdate (){
 		
 		// ƒŒ[ƒXƒXƒe[ƒ^ƒX‚²‚Æ‚Éˆ—‚ðˆá‚¤
 		if(PlayerResult == RESULTID.NONE){
@@ -1081,7 +1081,7 @@ public class PlayMainScript : MonoBehaviour
 	
 	// 3òÛÏ°Ýî•ñXV
 	/// ƒGƒlƒ~[
-    public virtual void  CPHorsesUpdate (){
+    public virtual void  CPHamstersUpdate (){
 		for(int i=0; i<3; i++){
 			
 			// ‘¬“xÚ“®
@@ -1137,9 +1137,9 @@ public class PlayMainScript : MonoBehaviour
 	/// ƒJƒƒ‰UPDATE
     public virtual void  UpdateCameraPos (){
 		// The camera trails the player by 1.5 units in x and keeps its y and z.
-		float PlpY = PLHamster.GetWorldXPosition() + 1.5f;				//  W‚Å¬Ú“®
+		float PlpX = PLHamster.GetWorldXPosition() + 1.5f;				//  W‚Å¬Ú“®
 		Vector3 camPos = MainCamGo.transform.localPosition;
-		camPos.x = PlpY;
+		camPos.x = PlpX;
 		MainCamGo.transform.localPosition = camPos;
 	}
 	
@@ -1169,23 +1169,23 @@ public class PlayMainScript : MonoBehaviour
     public virtual void  QuestionUpdate (){
 		int UseBoxCount = UseQueBoxList.Count;
 		for(int i=0; i<UseBoxCount; i++){
-			GameObject uYYtmp = UseQueBoxList[i].QueBoxGo;
+			GameObject boxGo = UseQueBoxList[i].QueBoxGo;
 			// ˆê’UŽæ‚èo‚·
-			int uYincTo = UseQueBoxList[i].GetMoveStep();
-			switch(uYincTo){
+			int moveStep = UseQueBoxList[i].GetMoveStep();
+			switch(moveStep){
 				case 0:
 				// ‚Ü‚¾ŽO“_„ˆãé¶‚É‚¢‚é‚Æ‚«
-				if(!( uYYtmp.transform.localPosition.x -0.5f >= 0)){
-					Vector3 boxPos = uYYtmp.transform.localPosition;
+				if(!( boxGo.transform.localPosition.x -0.5f >= 0)){
+					Vector3 boxPos = boxGo.transform.localPosition;
 					boxPos.x = 0;
-					uYYtmp.transform.localPosition = boxPos;
+					boxGo.transform.localPosition = boxPos;
 					
 					AnswerInputEnable = true;
 					UseQueBoxList[i].SetMoveStep(1);
 				} else {
-					Vector3 boxPos = uYYtmp.transform.localPosition;
+					Vector3 boxPos = boxGo.transform.localPosition;
 					boxPos.x -= 0.5f;
-					uYYtmp.transform.localPosition = boxPos;
+					boxGo.transform.localPosition = boxPos;
 				}
 				break;
 				
@@ -1195,10 +1195,10 @@ public class PlayMainScript : MonoBehaviour
 				
 				case 2:
 				// œÏÝ‚è‚É“ü‚Á‚Ä‚éî•ñ‚ÌˆÚ“®
-				if(!( uYYtmp.transform.localPosition.x -0.5f >= -8)){
-					Vector3 boxPos = uYYtmp.transform.localPosition;
+				if(!( boxGo.transform.localPosition.x -0.5f >= -8)){
+					Vector3 boxPos = boxGo.transform.localPosition;
 					boxPos.x = 8;
-					uYYtmp.transform.localPosition = boxPos;
+					boxGo.transform.localPosition = boxPos;
 					
 					
 					//	yÝ’è:~‚Ü‚Á‚½‚Æ‚«‚ðo—zñ˜{×³Ý‚É‚·‚é‚â–â‘èŽç‚è’¼‚·‚½‚É‚µ‚½‚¢‚Å‚·
@@ -1207,9 +1207,9 @@ public class PlayMainScript : MonoBehaviour
 					UseQueBoxList.RemoveAt(i); i--; UseBoxCount--;
 					
 				} else {
-					Vector3 boxPos = uYYtmp.transform.localPosition;
+					Vector3 boxPos = boxGo.transform.localPosition;
 					boxPos.x -= 0.5f;
-					uYYtmp.transform.localPosition = boxPos;
+					boxGo.transform.localPosition = boxPos;
 				}
 				
 				break;
@@ -1223,8 +1223,8 @@ public class PlayMainScript : MonoBehaviour
 			if(!((GoalPosX - PLHamster.GetLocalXPosition()) <= 0)){
 				// The remaining distance is rounded up, so the counter reads 1 rather than 0 until
 				// the player actually crosses the goal.
-				int nockyori = Mathf.CeilToInt( (GoalPosX - PLHamster.GetLocalXPosition())*5 ) ;
-				LastKyoriNumBox.SetNum( nockyori );
+				int nokoriKyori = Mathf.CeilToInt( (GoalPosX - PLHamster.GetLocalXPosition())*5 ) ;
+				LastKyoriNumBox.SetNum( nokoriKyori );
 			} else {
 				LastKyoriNumBox.SetNum( 0 );
 			}
@@ -1290,7 +1290,7 @@ public class PlayMainScript : MonoBehaviour
 	/// ¡Ý‚·‚×‚Ä‚ÌŠJÀª±²ÝÊß‚ªÚ°ÙÇÞÀÝÄØ‚¾‚Á‚½‚ç
     public virtual void  CheckGameOver (){
 		// In a race with three CPs, all of them finishing before the player ends the race as
-		// RETIRE. Time attack never calls CPHorsesUpdate, so it cannot retire this way.
+		// RETIRE. Time attack never calls CPHamstersUpdate, so it cannot retire this way.
 		if(PlayerResult == RESULTID.NONE && GoalHamsterNum == 3 ){
 			PlayerResult = RESULTID.RETIRE;
 			PlayMainStep = 6;
@@ -1385,7 +1385,7 @@ public class PlayMainScript : MonoBehaviour
 	{
 		int GetTane = 100;
 		int DefTane = ResultHaveTaneNumBox.GetNum();
-		int mint = 0;
+		int addTane = 0;
 		
 		// u‚µ‚ÎŽ~‚ß
 		for(;;){
@@ -1394,12 +1394,12 @@ public class PlayMainScript : MonoBehaviour
 			}
 			
 			GetTane--;
-			mint++;
+			addTane++;
 			
 			// DefTane is read once at the start, so the count rises by 1 per frame for 100 frames
 			// from that value.
-			ResultHaveTaneNumBox.SetNum( DefTane + mint );
-			HaveTaneNumBox.SetNum( DefTane + mint );
+			ResultHaveTaneNumBox.SetNum( DefTane + addTane );
+			HaveTaneNumBox.SetNum( DefTane + addTane );
 			
 			
 			yield return null;

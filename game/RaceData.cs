@@ -458,26 +458,26 @@ public class RaceData : MonoBehaviour
         RaceInfo raceInfo = new RaceInfo();
         // The upper bound of Range is exclusive, so every row can be picked and the index never
         // overruns.
-        int num = UnityEngine.Random.Range(0, courseTable.length);
-        object obj = courseTable[num];
-        if (!(obj is Array))
+        int rowIndex = UnityEngine.Random.Range(0, courseTable.length);
+        object rowObj = courseTable[rowIndex];
+        if (!(rowObj is Array))
         {
-            obj = RuntimeServices.Coerce(obj, typeof(Array));
+            rowObj = RuntimeServices.Coerce(rowObj, typeof(Array));
         }
-        Array array = (Array)obj;
+        Array row = (Array)rowObj;
         // The cast to COURSEID needs the boxed enum stored in the row, which is why column 0 holds
         // COURSEID values rather than plain integers.
-        raceInfo.CourseId = (COURSEID)array[0];
-        raceInfo.Kyori = RuntimeServices.UnboxInt32(array[1]);
-        Global.DebugPrint(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("r2:", array[2]), " r3:"), array[3]), " r4:"), array[4]), " r5:"), array[5]));
+        raceInfo.CourseId = (COURSEID)row[0];
+        raceInfo.Kyori = RuntimeServices.UnboxInt32(row[1]);
+        Global.DebugPrint("r2:" + row[2] + " r3:" + row[3] + " r4:" + row[4] + " r5:" + row[5]);
         raceInfo.Prizes = new int[4];
         raceInfo.PrizeExp = new int[4];
         // Columns 2 to 5 map to Prizes[0] to [3] and columns 6 to 9 to PrizeExp[0] to [3]. For
         // example, the first RANK_E row gives prizes 10, 5, 2, 0 and experience 8, 6, 3, 1.
         for (int i = 0; i < 4; i++)
         {
-            raceInfo.Prizes[i] = RuntimeServices.UnboxInt32(array[2 + i]);
-            raceInfo.PrizeExp[i] = RuntimeServices.UnboxInt32(array[6 + i]);
+            raceInfo.Prizes[i] = RuntimeServices.UnboxInt32(row[2 + i]);
+            raceInfo.PrizeExp[i] = RuntimeServices.UnboxInt32(row[6 + i]);
         }
         return raceInfo;
     }
@@ -547,20 +547,20 @@ public class RaceData : MonoBehaviour
                 1
             }
         };
-        object obj = courseTable[(int)rk];
-        if (!(obj is Array))
+        object rowObj = courseTable[(int)rk];
+        if (!(rowObj is Array))
         {
-            obj = RuntimeServices.Coerce(obj, typeof(Array));
+            rowObj = RuntimeServices.Coerce(rowObj, typeof(Array));
         }
-        Array array = (Array)obj;
-        raceInfo.CourseId = (COURSEID)array[0];
-        raceInfo.Kyori = RuntimeServices.UnboxInt32(array[1]);
+        Array row = (Array)rowObj;
+        raceInfo.CourseId = (COURSEID)row[0];
+        raceInfo.Kyori = RuntimeServices.UnboxInt32(row[1]);
         raceInfo.Prizes = new int[4];
         raceInfo.PrizeExp = new int[4];
         for (int i = 0; i < 4; i++)
         {
-            raceInfo.Prizes[i] = RuntimeServices.UnboxInt32(array[2 + i]);
-            raceInfo.PrizeExp[i] = RuntimeServices.UnboxInt32(array[6 + i]);
+            raceInfo.Prizes[i] = RuntimeServices.UnboxInt32(row[2 + i]);
+            raceInfo.PrizeExp[i] = RuntimeServices.UnboxInt32(row[6 + i]);
         }
         return raceInfo;
     }
