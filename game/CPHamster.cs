@@ -23,7 +23,7 @@ public class CPHamster : Hamster
     public virtual void Initialize(GameObject go, UnityScript.Lang.Array data)
     {
         HamsterGo = go;
-        HamsterAnm = (Animator) ((Component) go.transform.GetChild(0)).GetComponent(typeof(Animator));
+        HamsterAnm = (Animator) go.transform.GetChild(0).GetComponent(typeof(Animator));
         float minValue = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(data[2]);
         float maxValue = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(data[3]);
         RunSpeed = UnityEngine.Random.Range(minValue, maxValue);
@@ -73,6 +73,6 @@ public class CPHamster : Hamster
     {
         // The int range 0..99 is compared with the ratio times 100. For example, 0.3 succeeds on
         // 30 of 100 values.
-        return (float) UnityEngine.Random.Range(0, 100) < SpeedUpSuccessPer * 100f;
+        return UnityEngine.Random.Range(0, 100) < SpeedUpSuccessPer * 100f;
     }
 }

@@ -34,7 +34,7 @@ public class CourseManager : MonoBehaviour
     public static readonly float GLLINEPOSOFFSET = -1.5f;
     public virtual void Awake()
     {
-        CourseMat = ((MeshRenderer) ((Component) CourseGo.transform).GetComponent(typeof(MeshRenderer))).material;
+        CourseMat = ((MeshRenderer) CourseGo.transform.GetComponent(typeof(MeshRenderer))).material;
         ScrollPoint = 0;
         Vector2 mainTextureOffset;
         mainTextureOffset = CourseMat.mainTextureOffset;
@@ -92,7 +92,7 @@ public class CourseManager : MonoBehaviour
                 // An unknown id asserts but falls through with texture 0 and offset 0, so the
                 // course still gets set up.
                 Global.Assert(
-                    RuntimeServices.op_Addition("[Error][SetCourse]コースID指定ミス :", ((object) data.CourseId))
+                    "[Error][SetCourse]コースID指定ミス :" + data.CourseId
                 );
 
                 break;

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using UnityScript.Lang.Internals;
 
 /// <summary>
 /// Scene driver for the capsule draw. GachaMainStep is a state machine: even steps act once or wait
@@ -39,7 +38,7 @@ public class GachaMainScript : MonoBehaviour
         NewFlg = false;
         // FadeController is looked up by the "Fade" tag, so the scene must contain exactly one
         // object with that tag and that component.
-        FdCtr = (FadeController) ((Component) GameObject.FindWithTag("Fade").GetComponent(typeof(FadeController)));
+        FdCtr = (FadeController) GameObject.FindWithTag("Fade").GetComponent(typeof(FadeController));
         Vector3 localPosition;
         localPosition = GameObject.FindWithTag("Fade").transform.localPosition;
         // The fade object is moved to x = 0 so it covers this scene's view before the fade-in

@@ -37,9 +37,9 @@ public class Hamster
         HamsterGo = go;
         // The hamster object needs an Animator on child 0, and that child needs children named
         // "RunParticle" and "HiRunParticle".
-        HamsterAnm = (Animator) ((Component) go.transform.GetChild(0)).GetComponent(typeof(Animator));
-        RunParticleGo = ((Component) go.transform.GetChild(0).Find("RunParticle")).gameObject;
-        HiRunParticleGo = ((Component) go.transform.GetChild(0).Find("HiRunParticle")).gameObject;
+        HamsterAnm = (Animator) go.transform.GetChild(0).GetComponent(typeof(Animator));
+        RunParticleGo = go.transform.GetChild(0).Find("RunParticle").gameObject;
+        HiRunParticleGo = go.transform.GetChild(0).Find("HiRunParticle").gameObject;
         PlayerBodyGo = null;
         PlayerSpeedUpeffectAnm = null;
     }

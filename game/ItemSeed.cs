@@ -2,7 +2,6 @@ using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using UnityScript.Lang.Internals;
 
 /// <summary>
 /// Wraps one collectable seed object. It is pooled: Reset puts it back off screen instead of
@@ -32,11 +31,11 @@ public class ItemSeed
         obj = go;
         obj.transform.localPosition = new Vector3(0, 0, 0);
         anm = (Animator) obj.GetComponent(typeof(Animator));
-        spren = (SpriteRenderer) ((Component) obj.transform.Find("img")).GetComponent(typeof(SpriteRenderer));
+        spren = (SpriteRenderer) obj.transform.Find("img").GetComponent(typeof(SpriteRenderer));
         spren.enabled = true;
         used = false;
         // mvPos is the target the seed flies to once collected, given in the parent's local space.
-        mvPos = (Vector2) gmPos;
+        mvPos = gmPos;
     }
 
     public virtual void Reset()
@@ -92,7 +91,7 @@ public class ItemSeed
                 }
                 else
                 {
-                    obj.transform.localPosition = ((Vector3) obj.transform.localPosition) + ((Vector3) mvVal);
+                    obj.transform.localPosition = obj.transform.localPosition + ((Vector3) mvVal);
                 }
 
                 break;

@@ -617,7 +617,7 @@ public class PlayMainScript : MonoBehaviour
 					int TASec = (int)TAtime;
 					// The same split as ScoreNumUpdate, so the result board matches the last
 					// in-race timer reading.
-					int TAMsec = (int)( (TAtime - (float)TASec) * 100);
+					int TAMsec = (int)( (TAtime - TASec) * 100);
 					ResultTATimeGo.SetActive(true);
 					ResultTATimeNumBoxs[0].SetNum(TASec);
 					ResultTATimeNumBoxs[1].SetNum(TAMsec);
@@ -1236,7 +1236,7 @@ public class PlayMainScript : MonoBehaviour
 			int intPart = (int)TAtime;
 			// Two-digit hundredths taken from the fraction, e.g. 12.345 s shows as 12 and 34. The
 			// fraction is truncated, not rounded.
-			int decimalPart = (int)((TAtime - (float)intPart) * 100);
+			int decimalPart = (int)((TAtime - intPart) * 100);
 			
 			TATimeNumBoxs[0].SetNum(intPart);
 			TATimeNumBoxs[1].SetNum(decimalPart);

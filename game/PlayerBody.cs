@@ -19,7 +19,7 @@ public class PlayerBody : MonoBehaviour
 	public virtual void OnTriggerEnter2D(Collider2D col)
 	{
 		// Reacts only to colliders tagged ItemSeed, and only when a callback has been set.
-		if (col.gameObject.tag == "ItemSeed" && !RuntimeServices.EqualityOperator(CallBack, null))
+		if (col.gameObject.tag == "ItemSeed" && CallBack != null)
 		{
 			CallBack(col.gameObject);
 		}

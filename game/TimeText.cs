@@ -31,7 +31,7 @@ public class TimeText
 	{
 		int sec = (int)time;
 		// Hundredths are truncated, not rounded: 12.345 shows 12 and 34.
-		int msec = (int)((time - UnityBuiltins.parseFloat(sec)) * 100);
+		int msec = (int)((time - sec) * 100);
 		
 		Num1Box.SetNum(sec);
 		Num2Box.SetNum(msec);

@@ -10,14 +10,10 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
-
 		public static int UnboxInt32(object value) { return Convert.ToInt32(value, CultureInfo.InvariantCulture); }
 
 		// Takes a boxed int as well as a boxed float.
 		public static float UnboxSingle(object value) { return Convert.ToSingle(value, CultureInfo.InvariantCulture); }
-
-		public static bool EqualityOperator(object lhs, object rhs) { return Equals(lhs, rhs); }
 
 		public static object Coerce(object value, Type toType)
 		{
@@ -57,12 +53,5 @@ namespace UnityScript.Lang
 	{
 		public static int parseInt(string value) { return int.Parse(value.Trim(), CultureInfo.InvariantCulture); }
 		public static float parseFloat(string value) { return float.Parse(value.Trim(), CultureInfo.InvariantCulture); }
-		public static float parseFloat(int value) { return value; }
 	}
-}
-
-namespace UnityScript.Lang.Internals
-{
-	// Nothing of this namespace is called; the scripts only name it in a using directive.
-	internal static class Namespace { }
 }
