@@ -45,7 +45,7 @@ public class AppData : MonoBehaviour{
 	/// </summary>
 	public static bool FirstPlayCheck(){
 		//セーブデータのそんざんcheck
-		return PlayerPrefs.HasKey(SaveDataNameStrings[0]);
+		return PlayerPrefs.HasKey(SaveDataNameStrings[(int)SAVENAMES.CHARAID]);
 	}//FirstPlayCheck
 
 	/// <summary>

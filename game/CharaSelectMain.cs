@@ -61,8 +61,8 @@ public class CharaSelectMain : MonoBehaviour
         int column = 0;
         // CharaSprites must hold at least 32 sprites, and CharaBGSprites at least 3, in the order
         // selected, locked, then owned.
-        this.CharaManArr = new GameObject[32];
-        for (int i = 0; i < 32; i++)
+        this.CharaManArr = new GameObject[(int)CHARAID.CHARAMAX];
+        for (int i = 0; i < (int)CHARAID.CHARAMAX; i++)
         {
             charaGo = (GameObject)UnityEngine.Object.Instantiate(this.CharaselPrefab, createPos, Quaternion.identity);
             SpriteRenderer charaSpren = (SpriteRenderer)charaGo.transform.Find("Chara").GetChild(0).GetComponent(typeof(SpriteRenderer));
@@ -157,7 +157,7 @@ public class CharaSelectMain : MonoBehaviour
             }
             else if (touchObjectName != string.Empty && touchObjectName.Substring(0, 1) == "c")
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < (int)CHARAID.CHARAMAX; i++)
                 {
                     if (this.CharaManArr[i].name == touchObjectName)
                     {

@@ -110,7 +110,7 @@ public class GachaMainScript : MonoBehaviour
     /// </summary>
     public virtual void GachaSet()
     {
-        AppData.gamedata.Tane -= 100;
+        AppData.gamedata.Tane -= GameSettingData.GachaPlayPoint;
         if (AppData.gamedata.Tane < 0)
         {
             AppData.gamedata.Tane = 0;
@@ -118,7 +118,7 @@ public class GachaMainScript : MonoBehaviour
 
         // The int overload of Random.Range excludes its upper bound, so charaId is 1..31.
         // HaveChara and CharaSprites need at least 32 entries, and index 0 is never drawn.
-        int charaId = UnityEngine.Random.Range(1, 32);
+        int charaId = UnityEngine.Random.Range(1, (int)CHARAID.CHARAMAX);
         // NewFlg is only set when the character was not owned before, which drives the "new"
         // marker shown after the capsule opens.
         if (AppData.gamedata.HaveChara[charaId] == 0)

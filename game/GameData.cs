@@ -39,12 +39,12 @@ public class GameData
         this.SelectCharaId = CHARAID.CHARAMIN;
         this.ExPoint = 0;
         this.Rank = RANKID.RANK_E;
-        this.HaveChara = new int[32];
+        this.HaveChara = new int[(int)CHARAID.CHARAMAX];
         // Only the first character starts owned. A nonzero entry means owned, which the select
         // screen checks with > 0.
         this.HaveChara[0] = 1;
-        this.TATimes = new float[4];
-        for (int i = 0; i < 4; i++)
+        this.TATimes = new float[(int)TAKIND.MAX];
+        for (int i = 0; i < (int)TAKIND.MAX; i++)
         {
             // Each time-trial record starts at 999.99, so the first real time recorded is lower
             // than it.

@@ -10,7 +10,7 @@ public class Global : MonoBehaviour{
 	/////////////////////////////////////////////////////////////////////////////////
 	//ビルドモードの設定(開発:0,ストア:1)
 	[System.NonSerialized]
-	public static readonly int BUILDMODE = 1;
+	public static readonly int BUILDMODE = (int)MODEID.RELEASE;
 	
 	
 	//ログレベル設定。LOGLEVELで列挙されたENUMを入れる。
@@ -51,23 +51,23 @@ public class Global : MonoBehaviour{
 	*/
 	public static void DebugPrint(String str){
 		// Level 0 prints only when DebugLevel is at its lowest value.
-		DebugPrint(str,0);
+		DebugPrint(str,(int)LOGLEVEL.DEBUG);
 	}//DebugPrint
 	
 	
 	//ログレベルによるデバッグ文字列の表示分け(情報)
 	public static void InfoPrint(String str){
-		DebugPrint(str,1);
+		DebugPrint(str,(int)LOGLEVEL.INFO);
 	}//InfoPrint
 	
 	//ログレベルによるデバッグ文字列の表示分け(警告)
 	public static void WarnPrint(String str){
-		DebugPrint(str,2);
+		DebugPrint(str,(int)LOGLEVEL.WARN);
 	}//WarnPrint
 	
 	//ログレベルによるデバッグ文字列の表示分け(エラー)
 	public static void ErrorPrint(String str){
-		DebugPrint(str,3);
+		DebugPrint(str,(int)LOGLEVEL.ERROR);
 	}//ErrorPrint
 	
 	//ログレベルによるデバッグ文字列の表示分け
@@ -76,10 +76,10 @@ public class Global : MonoBehaviour{
 		// ERROR just level 3 gets through, assuming the enum values match the numbers 0 to 3.
 		if((int)DebugLevel <= lv){
 			switch(lv){
-				case 0: Debug.Log("[Unity][DEBUG]" + str); break; //通常デバッグ	
-				case 1: Debug.Log("[INFO]" + str); break; //情報	
-				case 2: Debug.Log("[WARN]" + str); break; //警告
-				case 3: Debug.Log("[ERROR]" + str); break; //エラー	
+				case (int)LOGLEVEL.DEBUG: Debug.Log("[Unity][DEBUG]" + str); break; //通常デバッグ	
+				case (int)LOGLEVEL.INFO: Debug.Log("[INFO]" + str); break; //情報	
+				case (int)LOGLEVEL.WARN: Debug.Log("[WARN]" + str); break; //警告
+				case (int)LOGLEVEL.ERROR: Debug.Log("[ERROR]" + str); break; //エラー	
 			}//swtich
 		}//if
 	}//DebugPrint
@@ -89,7 +89,7 @@ public class Global : MonoBehaviour{
 		ErrorPrint(str);
 		// Throws only in builds where BUILDMODE is not 1; in store mode the error is logged and
 		// the method returns normally.
-		if(BUILDMODE!=1)throw new Exception(str);
+		if(BUILDMODE!=(int)MODEID.RELEASE)throw new Exception(str);
 	}
 	
 }//class Global

@@ -297,7 +297,7 @@ public class PlayMainScript : MonoBehaviour
 		// Course distance is scaled by 0.2 into world units, so a Kyori of 1000 puts the goal at x
 		// = 200. ScoreNumUpdate multiplies the remaining world distance by 5 to get back to Kyori
 		// units.
-		GoalPosX = AppData.SelectRaceInfo.Kyori*0.2f;
+		GoalPosX = AppData.SelectRaceInfo.Kyori*CourseManager.KYORITOPOS;
 		
 		// ÈŠÇ—p
 		SetRacePlayers();
@@ -512,7 +512,7 @@ public class PlayMainScript : MonoBehaviour
 				
 				// Rank index 4 is treated as the top, and no exp is added there. Crossing the
 				// threshold resets exp to 0 and drops any surplus.
-				if((int)AppData.gamedata.Rank < 4){
+				if(AppData.gamedata.Rank < RANKID.RANK_A){
 					// Exp is added here before the board shows. PlayExGuageAnimation recomputes
 					// the same total from BeforeRaceExp and BeforeRaceRank, because the live
 					// values may already have been reset by a rank-up.
@@ -552,7 +552,7 @@ public class PlayMainScript : MonoBehaviour
 					ResultStep = 5;
 				}
 				
-				if((int)AppData.gamedata.Rank < 4){
+				if(AppData.gamedata.Rank < RANKID.RANK_A){
 					AppData.gamedata.ExPoint += AppData.SelectRaceInfo.PrizeExp[GetPrizeRanking] ;
 					if(AppData.gamedata.ExPoint >= GameSettingData.RankPoints[(int)AppData.gamedata.Rank]){
 						AppData.gamedata.ExPoint = 0;
@@ -634,7 +634,7 @@ public class PlayMainScript : MonoBehaviour
 			ResultHaveTaneNumBox.SetNum( RaceTane );
 			
 			// ‚ª‚Ý‚á‚à‚í
-			if(AppData.gamedata.Tane >= 100){
+			if(AppData.gamedata.Tane >= GameSettingData.GachaPlayPoint){
 				GachaBtnRen.color = Color.white;
 				GachaPointTxtGo.SetActive(false);
 			}
@@ -677,7 +677,7 @@ public class PlayMainScript : MonoBehaviour
 				case "Btn_Gacha":
 					// The gacha button needs at least 100 seeds, the same threshold used to grey
 					// it out.
-					if(AppData.gamedata.Tane >= 100){
+					if(AppData.gamedata.Tane >= GameSettingData.GachaPlayPoint){
 						ResultStep = 500;
 						SoundManager.Instance.PlaySE(0);
 						
@@ -755,7 +755,7 @@ public class PlayMainScript : MonoBehaviour
 			switch(ResultBordAnimationStep)
 			{
 				case 0:
-					if((int)AppData.gamedata.Rank < 4){
+					if(AppData.gamedata.Rank < RANKID.RANK_A){
 						
 						Global.DebugPrint("------ Per:"+ ((float)BeforeRaceExp / (float)GameSettingData.RankPoints[(int)BeforeRaceRank]) );
 						
@@ -1223,7 +1223,7 @@ public class PlayMainScript : MonoBehaviour
 			if(!((GoalPosX - PLHamster.GetLocalXPosition()) <= 0)){
 				// The remaining distance is rounded up, so the counter reads 1 rather than 0 until
 				// the player actually crosses the goal.
-				int nokoriKyori = Mathf.CeilToInt( (GoalPosX - PLHamster.GetLocalXPosition())*5 ) ;
+				int nokoriKyori = Mathf.CeilToInt( (GoalPosX - PLHamster.GetLocalXPosition())*CourseManager.POSTOKYORI ) ;
 				LastKyoriNumBox.SetNum( nokoriKyori );
 			} else {
 				LastKyoriNumBox.SetNum( 0 );
@@ -1383,7 +1383,7 @@ public class PlayMainScript : MonoBehaviour
 	
 	IEnumerator PlayHaveTaneAnimation ()
 	{
-		int GetTane = 100;
+		int GetTane = GameSettingData.GetAdPoint;
 		int DefTane = ResultHaveTaneNumBox.GetNum();
 		int addTane = 0;
 		
@@ -1436,14 +1436,14 @@ public class PlayMainScript : MonoBehaviour
 			
 			// The ad button unlocks 90 seconds after the last ad video. Until then the remaining
 			// whole seconds are shown, e.g. 30.6 s elapsed shows 59.
-			if(passTime.TotalSeconds >= 90){
+			if(passTime.TotalSeconds >= GameSettingData.PlayAdInterval){
 				UadPushEnableFlg = true;
 				UadNextTimeGo.SetActive(false);
 				PlayAdsBtnRen.color = Color.white;
 				
 			} else {
 				// Žæ“¾‚µ‚½Œo‰ßŽžŠÔ(•b)‚©‚çŽ~‚ß‚Ü‚Å‚ÌŽžŠÔ‚ð—^‚¦‚é
-				int limit =(int)(90 - passTime.TotalSeconds);
+				int limit =(int)(GameSettingData.PlayAdInterval - passTime.TotalSeconds);
 				
 				UadNextTime.SetMinSecTime(limit);
 			}

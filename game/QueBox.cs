@@ -100,13 +100,13 @@ public class QueBox
 			if (mn < 0) mn = 0;
 		
 			int mx = num3 + lim;
-			if (mx > 999) mx = 999;
+			if (mx > (int)NUMDEF.NUMMAX) mx = (int)NUMDEF.NUMMAX;
 		
 			int num4 = UnityEngine.Random.Range(mn,mx);
 			// If the draw hits the true sum, nudge by one so a BATSU box never shows the correct
 			// result; 999 and 0 only move inward.
 			if (num3 == num4){
-				if (num3 == 999) num3--;
+				if (num3 == (int)NUMDEF.NUMMAX) num3--;
 				else if (num3 == 0) num3++;
 				else{
 				  if (UnityEngine.Random.Range(0,1000) < 500)
@@ -163,11 +163,11 @@ public class QueBox
 			if (mn < 0) mn = 0;
 		
 			int mx = num3 + lim;
-			if (mx > 999) mx = 999;
+			if (mx > (int)NUMDEF.NUMMAX) mx = (int)NUMDEF.NUMMAX;
 		
 			int num4 = UnityEngine.Random.Range(mn,mx);
 			if (num3 == num4){
-				if (num3 == 999) num3--;
+				if (num3 == (int)NUMDEF.NUMMAX) num3--;
 				else if (num3 == 0) num3++;
 				else{
 				  if (UnityEngine.Random.Range(0,1000) < 500)

@@ -269,7 +269,7 @@ public class TitleMainScripts : MonoBehaviour {
 		HaveTaneViewNum = AppData.gamedata.Tane;
 		
 		//所持数が一定数より多ければ引けるように
-		if(AppData.gamedata.Tane >= 100){
+		if(AppData.gamedata.Tane >= GameSettingData.GachaPlayPoint){
 			
 			GachaBtnRen.color = Color.white;
 			GachaPointTxtGo.SetActive(false);
@@ -307,7 +307,7 @@ public class TitleMainScripts : MonoBehaviour {
 		RankSpriteRen.sprite = RankSprites[ (int)AppData.gamedata.Rank ] ;     //現在のランクを表示
 		
 		
-		// RankPoints is only read below RANK_MAX; at the top rank the bar is drawn full instead.
+		// RankPoints is only read below RANK_A; at the top rank the bar is drawn full instead.
 		if( (int)AppData.gamedata.Rank < (int)RANKID.RANK_A){
 			// Fraction of the points needed for the next rank, e.g. 30 of 120 gives a bar scale of
 			// 0.25. There is no clamp, so the bar grows past full when ExPoint exceeds the target.
@@ -445,7 +445,7 @@ public class TitleMainScripts : MonoBehaviour {
 					
 				case "Btn_Gacha"://ガチャボタンが押されたら
 					
-					if(AppData.gamedata.Tane >= 100){       //持っているパンカスが100以上だったら
+					if(AppData.gamedata.Tane >= GameSettingData.GachaPlayPoint){       //持っているパンカスが100以上だったら
 						ChangeMainStep(100);                    //ガチャシーンに移行
 						
 						
@@ -554,7 +554,7 @@ public class TitleMainScripts : MonoBehaviour {
 					break;
 				case "Btn_Gacha"://ガチャボタンが押されたら
 					
-					if(AppData.gamedata.Tane >= 100){       //持っているパンカスが100以上だったら
+					if(AppData.gamedata.Tane >= GameSettingData.GachaPlayPoint){       //持っているパンカスが100以上だったら
 						ChangeMainStep(100);                    //ガチャシーンに移行
 						
 						
@@ -642,7 +642,7 @@ public class TitleMainScripts : MonoBehaviour {
 		StartCoroutine( PlayHaveTaneAnimationCoroutine() );      //持ってるパンカスの表示を更新
 		
 		
-		if(AppData.gamedata.Tane >= 100){                       //パンカスが足りてきたらガチャボタンを有効化
+		if(AppData.gamedata.Tane >= GameSettingData.GachaPlayPoint){                       //パンカスが足りてきたらガチャボタンを有効化
 			
 			GachaBtnRen.color = Color.white;
 			GachaPointTxtGo.SetActive(false);
