@@ -5,7 +5,6 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// クラス①：DataManager
 /// 機能：PlayerPrefsを使って、セーブ・ロードの機能を実装します
 /// </summary>
 [System.Serializable]

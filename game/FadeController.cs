@@ -14,7 +14,6 @@ public class FadeController : MonoBehaviour
     {
         // Overwrites any Inspector-assigned Animator; a null result makes the fade calls throw.
         TranstionAnm = (Animator)GetComponent(typeof(Animator));
-        return;
     }
 
     public virtual void StartFadeIn()
@@ -22,17 +21,14 @@ public class FadeController : MonoBehaviour
         // Layer -1 plays the first layer holding the state; normalized time 0 restarts the clip
         // from its start even if already playing.
         TranstionAnm.Play("fadein", -1, 0);
-        return;
     }
 
     public virtual void StartFadeOut()
     {
         TranstionAnm.Play("fadeout", -1, 0);
-        return;
     }
 
     public virtual void Main()
     {
-        return;
     }
 }

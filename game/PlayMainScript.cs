@@ -305,9 +305,8 @@ public class PlayMainScript : MonoBehaviour
 		PlayerMakerGo.SetActive(true);
 		
 		//  ƒŒ[ƒX‚Ì‹Ž‚Ì•\Ž¦
-		float tmpfl = GuageIconStartPos;
 		Vector3 tmpvec = GuageIconGo.transform.localPosition;
-		tmpvec.x = tmpfl;
+		tmpvec.x = GuageIconStartPos;
 		GuageIconGo.transform.localPosition = tmpvec;
 		
 		
@@ -1259,9 +1258,8 @@ public class PlayMainScript : MonoBehaviour
 		
 		if(Per >= 100){
 			
-			float sPos = GuageIconEndPos;
 			Vector3 sVec = GuageIconGo.transform.localPosition;
-			sVec.x = sPos;
+			sVec.x = GuageIconEndPos;
 			GuageIconGo.transform.localPosition = sVec;
 		} else {
 			

@@ -317,10 +317,9 @@ public class TitleMainScripts : MonoBehaviour {
 			s.x = per;
 			ExpGuageBarGo.transform.localScale = s;       //横幅変更
 		}else{
-			float per = 1;
 			Vector3 s = ExpGuageBarGo.transform.localScale ;        //現在のハイスコアバーのスケールを取得
 			
-			s.x = per;
+			s.x = 1;
 			ExpGuageBarGo.transform.localScale = s;       //横幅変更
 			
 		}
@@ -344,8 +343,6 @@ public class TitleMainScripts : MonoBehaviour {
 
 
 	public virtual IEnumerator ChangeMenuToTimeAtack () {      //タイムアタックメニューへ変更
-		
-		BugoScript BugoObject = (BugoScript)this.gameObject.GetComponent(typeof(BugoScript));//ブーゴのスクリプトを取得しておく
 		
 		Btn_TAAnm.Play("push",-1,0);          //押してのアニメーションを始める
 		
