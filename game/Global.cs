@@ -73,7 +73,7 @@ public class Global : MonoBehaviour{
 	//ログレベルによるデバッグ文字列の表示分け
 	public static void DebugPrint(String str,int lv){
 		// A message prints only if its level is at or above DebugLevel, so with DebugLevel set to
-		// ERROR just level 3 gets through, assuming the enum values match the numbers 0 to 3.
+		// ERROR just ErrorPrint gets through.
 		if((int)DebugLevel <= lv){
 			switch(lv){
 				case (int)LOGLEVEL.DEBUG: Debug.Log("[Unity][DEBUG]" + str); break; //通常デバッグ	
